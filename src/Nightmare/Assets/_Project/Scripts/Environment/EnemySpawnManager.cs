@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class EnemySpawnManager : MonoBehaviour
+{
+
+    void Start()
+    {
+        
+    }
+
+   
+    void Update()
+    {
+        
+    }
+}
