@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class RoomHandler : MonoBehaviour
+{
+    public void HideRoom()
+    {
+        gameObject.SetActive(false);
+    }
+
+    public void RevealRoom()
+    {
+        gameObject.SetActive(true);
+    }
+}
