@@ -5,7 +5,7 @@ using Mirror;
 using UnityEngine;
 using Xunit;
 
-// The scene is static: one started scene serves all tests; the remote player spawns first.
+// One started scene serves all tests; the remote player spawns first.
 public class GameTests
 {
     static readonly RoomHandler[] rooms;
@@ -43,13 +43,13 @@ public class GameTests
     [Fact]
     public void QTurnsTheCameraAndOrientationAndTheWheelZooms()
     {
-        var player = Find<CameraMovement>()[1];
-        var orientation = (Transform)typeof(CameraMovement).GetField("playerOrientation", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(player);
+        var players = Find<CameraMovement>();
+        var orientation = (Transform)typeof(CameraMovement).GetField("playerOrientation", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(players[1]);
         Input.heldKeys.Add(KeyCode.Q);
         Input.axes["Mouse ScrollWheel"] = 1;
         Engine.Frame(0.5f);
-        var body = player.GetComponent<CinemachineFramingTransposer>();
-        Assert.Equal("(0.71, 0, 0.71) (0.71, 0, 0.71) 8", $"{player.transform.forward} {orientation.forward} {body.m_CameraDistance}");
+        var cameras = players.Select(p => $"{p.transform.forward} {p.GetComponent<CinemachineFramingTransposer>().m_CameraDistance}");
+        Assert.Equal("(0, 0, 1) 10 (0.71, 0, 0.71) 8 (0.71, 0, 0.71)", $"{string.Join(" ", cameras)} {orientation.forward}");
     }
 
     [Fact]

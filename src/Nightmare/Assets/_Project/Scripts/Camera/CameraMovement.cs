@@ -37,12 +37,12 @@ public class CameraMovement : NetworkBehaviour
 
     private void Update()
     {
-        if (canZoom)
+        if (canZoom && isLocalPlayer)
         {
             HandleCameraZoom();
         }
 
-        if (canRotate)
+        if (canRotate && isLocalPlayer)
         {
             HandleCameraRotation();
         }
