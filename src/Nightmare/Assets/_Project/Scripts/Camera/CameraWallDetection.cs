@@ -22,10 +22,9 @@ public class CameraWallDetection : MonoBehaviour
         
         // Calculate direction to target and distance of target
         Vector3 toTarget = player.position - Camera.main.transform.position;
-        Vector3 forward = Camera.main.transform.forward;
-        float magnitudeSqr = toTarget.magnitude;
+        float distance = toTarget.magnitude;
 
         Physics.Raycast(Camera.main.transform.position, toTarget.normalized, out var hit,
-                magnitudeSqr, wallLayer);
+                distance, wallLayer);
     }
 }
