@@ -57,11 +57,11 @@ public class DungeonHandler : NetworkBehaviour
         }
     }
     
-    public void HideAllButCurrentRooms(List<RoomHandler> roomsToHide)
+    public void HideAllButCurrentRooms(List<RoomHandler> currentRooms)
     {
         foreach (var spawnedRoom in rooms)
         {
-            if (!roomsToHide.Contains(spawnedRoom))
+            if (!currentRooms.Contains(spawnedRoom))
             {
                 spawnedRoom.HideRoom();
             }
